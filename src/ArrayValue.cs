@@ -1,0 +1,21 @@
+using System;
+
+namespace Interpreter;
+
+public sealed class ArrayValue : TypedValue
+{
+    private Array _array;
+
+    public ArrayValue(Array value)
+    {
+        // Null is rejected, so _array is never null after construction.
+        if (value == null)
+        {
+            throw new ArgumentNullException("value");
+        }
+        else
+        {
+            _array = value;
+        }
+    }
+}

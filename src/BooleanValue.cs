@@ -1,0 +1,67 @@
+using System;
+
+namespace Interpreter {
+  /// <summary>
+  /// Represents a BooleanStack
+  /// </summary>
+  /// <seealso cref="Constant" />
+  public sealed class BooleanValue : Constant {
+    /// <summary>
+    /// Gets the calculate type code.
+    /// </summary>
+    /// <returns>System.TypeCode</returns>
+    public override TypeCode CalcTypeCode() {
+      return TypeCode.Boolean;
+    }
+
+    /// <summary>
+    /// The value
+    /// </summary>
+    private bool value;
+
+    /// <summary>
+    /// Initializes a new instance of the <see cref="BooleanValue" /> class.
+    /// </summary>
+    /// <param name="value">if set to <c>true</c> [value].</param>
+    public BooleanValue(bool value) : base() {
+      this.value = value;
+      return;
+    }
+
+    /// <summary>
+    /// Sets the value.
+    /// </summary>
+    /// <param name="value">The value.</param>
+    public override void SetValue(object value) {
+      object p = value;
+      // Numbers give true when nonzero and null gives false. Strings must read "True" or "False",
+      // ignoring case, or FormatException is thrown.
+      this.value = Convert.ToBoolean(p);
+      return;
+    }
+
+    /// <summary>
+    /// Clones this instance.
+    /// </summary>
+    /// <returns>Constant</returns>
+    public override Constant Clone() {
+      bool o = this.value;
+      // The copy is a separate instance, so SetValue on either one leaves the other unchanged.
+      BooleanValue m = new BooleanValue(o);
+      return m;
+    }
+
+    /// <summary>
+    /// To the int32.
+    /// </summary>
+    /// <returns>System.Int32</returns>
+    public override int ToInt32() {
+      bool m = this.value;
+      // true maps to 1 and false maps to 0.
+      if (m)
+        return 1;
+      else
+        return 0;
+    }
+  }
+}

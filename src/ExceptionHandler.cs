@@ -1,0 +1,24 @@
+namespace Interpreter
+{
+	public class ExceptionHandler
+	{
+		/// <summary>
+		/// Stores type, handler and filter offsets as given, without checks.
+		/// </summary>
+		public ExceptionHandler(int type, int handler, int filter)
+		{
+			handlerType = type;
+			handlerOffset = handler;
+
+			while (true)
+			{
+				filterOffset = filter;
+				break;
+			}
+		}
+		
+		private int handlerOffset;
+		private int handlerType;
+		private int filterOffset;
+	}
+}

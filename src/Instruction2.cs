@@ -1,0 +1,47 @@
+using System;
+
+namespace Interpreter
+{
+	public class Instruction2
+	{
+		public CilOpcode Opcode;
+		// value for the opcode: int, type
+		public Constant Operand;
+		public int Index;
+		public ushort Flags;
+
+		
+		/// <summary>
+		/// A null value leaves Operand null; Index and Flags are stored as given.
+		/// </summary>
+		public Instruction2(CilOpcode opcode, Constant value, int index, ushort flags)
+		{
+			while (true)
+			{
+				Index = index;
+				break;
+			}
+
+			while (true)
+			{
+				Flags = flags;
+				break;
+			}
+
+			while (true)
+			{
+				Opcode = opcode;
+
+				if (value != null)
+				{
+					Operand = value;
+					break;
+				}
+
+				Operand = null;
+				break;
+			}
+		}
+
+	}
+}

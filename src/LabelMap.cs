@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+
+namespace Interpreter
+{
+	/// <summary>
+	/// Holds branch labels keyed by int; it starts empty.
+	/// </summary>
+	public class LabelMap
+	{
+		public Dictionary<int, Constant> Labels;
+		private int labelCount;
+
+		public LabelMap()
+		{
+			labelCount = 0;
+			Dictionary<int, Constant> labels = new Dictionary<int, Constant>();
+			Labels = labels;
+		}
+	}
+}

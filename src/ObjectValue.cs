@@ -1,0 +1,9 @@
+namespace Interpreter;
+
+/// <summary>
+/// Wraps any reference, and null is accepted and stored as is.
+/// </summary>
+public sealed class ObjectValue(object? value) : TypedValue
+{
+    private object? _value = value;
+}
