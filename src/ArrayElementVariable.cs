@@ -7,6 +7,20 @@ public sealed class ArrayElementVariable : Variable
     private Array _array;
     private int _index;
 
+    public ArrayElementVariable(
+          Array array,
+          int index
+    )
+    {
+        _array = array;
+        _index = index;
+    }
+
+    public override object? Value()
+    {
+        return _array.GetValue(_index);
+    }
+
     public override void SetValue(object? value)
     {
         // Array.SetValue rejects narrowing, so values are converted first: int 5 into byte[]

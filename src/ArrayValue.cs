@@ -18,4 +18,9 @@ public sealed class ArrayValue : TypedValue
             _array = value;
         }
     }
+
+    public override object? Value()
+    {
+        return _array;
+    }
 }

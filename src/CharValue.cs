@@ -22,6 +22,14 @@ namespace Interpreter {
     }
 
     /// <summary>
+    /// Values this instance.
+    /// </summary>
+    /// <returns>System.Object</returns>
+    public override object Value() {
+      return this.value;
+    }
+
+    /// <summary>
     /// Gets the calculate type code.
     /// </summary>
     /// <returns>System.TypeCode</returns>

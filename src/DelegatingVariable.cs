@@ -7,6 +7,11 @@ public sealed class DelegatingVariable : Variable
 {
     private Constant _target;
 
+    public DelegatingVariable(Constant target)
+    {
+        _target = target;
+    }
+
     public override object? Value()
     {
         return _target.Value();

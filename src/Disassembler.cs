@@ -6,7 +6,7 @@ namespace Interpreter
 {
     public class InstructionFormatter : InstructionFormatterBase
     {
-        public static InstructionFormatter Default;
+        public static InstructionFormatter Default = new InstructionFormatter();
 
         /// <summary>
         /// X4 pads to at least four digits but never truncates: 0x1F gives 001F, 0x12345 gives
@@ -19,19 +19,17 @@ namespace Interpreter
         }
 
         /// <summary>
-        /// Labels are wrapped in parentheses and separated by commas. An empty array gives only ")"
-        /// because the opening parenthesis is written with the first label.
+        /// Labels are wrapped in parentheses and separated by commas. An empty array gives "()".
         /// </summary>
         public virtual string MultipleLabels(int[] offsets)
         {
             StringBuilder builder = new StringBuilder();
 
             int length = offsets.Length;
+            builder.AppendFormat("(");
             for (int i = 0; i < length; i++)
             {
-                if (i == 0)
-                    builder.AppendFormat("(");
-                else
+                if (i != 0)
                     builder.AppendFormat(", ");
                 builder.Append(Label(offsets[i]));
             }
@@ -45,6 +43,12 @@ namespace Interpreter
     {
         protected int instructionOffset;
         protected System.Reflection.Emit.OpCode OpCode;
+
+        protected Instruction(int offset, System.Reflection.Emit.OpCode opCode)
+        {
+            instructionOffset = offset;
+            OpCode = opCode;
+        }
 
         public int Offset
         {
@@ -71,12 +75,22 @@ namespace Interpreter
         }
 
         public int Delta { get { return _delta; } }
+
+        public override void Accept(IInstructionVisitor vistor)
+        {
+            vistor.VisitInlineBrTargetInstruction(this);
+        }
     }
 
     public class SwitchInstruction : Instruction
     {
         int[] _deltas;
         int[] _targetOffsets;
+
+        public SwitchInstruction(int offset, System.Reflection.Emit.OpCode opCode, int[] deltas) : base(offset, opCode)
+        {
+            _deltas = deltas;
+        }
 
         public int[] TargetOffsets
         {
@@ -111,6 +125,16 @@ namespace Interpreter
     {
         int _arg;
 
+        public InlineIntInstruction(int offset, System.Reflection.Emit.OpCode opCode, int value) : base(offset, opCode)
+        {
+            _arg = value;
+        }
+
+        public int Int32
+        {
+            get { return _arg; }
+        }
+
         public override void Accept(IInstructionVisitor vistor)
         {
             vistor.VisitInlineIInstruction(this);
@@ -125,11 +149,31 @@ namespace Interpreter
         {
             _arg = value;
         }
+
+        public long Int64
+        {
+            get { return _arg; }
+        }
+
+        public override void Accept(IInstructionVisitor vistor)
+        {
+            vistor.VisitInlineI8Instruction(this);
+        }
     }
 
     public class ShortInlineIntInstruction : Instruction
     {
         byte _num;
+
+        public ShortInlineIntInstruction(int offset, System.Reflection.Emit.OpCode opCode, byte value) : base(offset, opCode)
+        {
+            _num = value;
+        }
+
+        public byte Byte
+        {
+            get { return _num; }
+        }
 
         public override void Accept(IInstructionVisitor vistor)
         {
@@ -141,6 +185,16 @@ namespace Interpreter
     {
         double _value;
 
+        public InlineDoubleInstruction(int offset, System.Reflection.Emit.OpCode opCode, double value) : base(offset, opCode)
+        {
+            _value = value;
+        }
+
+        public double Double
+        {
+            get { return _value; }
+        }
+
         public override void Accept(IInstructionVisitor vistor)
         {
             vistor.VisitInlineRInstruction(this);
@@ -151,9 +205,19 @@ namespace Interpreter
     {
         float _value;
 
+        public InlineSingleInstruction(int offset, System.Reflection.Emit.OpCode opCode, float value) : base(offset, opCode)
+        {
+            _value = value;
+        }
+
         public float Single
         {
             get { return _value; }
+        }
+
+        public override void Accept(IInstructionVisitor vistor)
+        {
+            vistor.VisitShortInlineRInstruction(this);
         }
     }
 
@@ -172,6 +236,17 @@ namespace Interpreter
             _token = token;
         }
 
+        public System.Reflection.FieldInfo Field
+        {
+            get
+            {
+                // Resolved on first access and cached; a null result is asked for again.
+                if (_field == null)
+                    _field = _resolver.AsField(_token);
+                return _field;
+            }
+        }
+
         public int Token
         {
             get { return _token; }
@@ -188,6 +263,12 @@ namespace Interpreter
         private IMetadataResolver _resolver;
         private int _token;
         private System.Reflection.MethodBase _method;
+
+        public InlineMethodInstruction(int offset, System.Reflection.Emit.OpCode opCode, int token, IMetadataResolver resolver) : base(offset, opCode)
+        {
+            _resolver = resolver;
+            _token = token;
+        }
 
         public System.Reflection.MethodBase Method
         {
@@ -219,9 +300,31 @@ namespace Interpreter
         private int _token;
         private Type _type;
 
+        public InlineTypeInstruction(int offset, System.Reflection.Emit.OpCode opCode, int token, IMetadataResolver resolver) : base(offset, opCode)
+        {
+            _resolver = resolver;
+            _token = token;
+        }
+
+        public Type Type
+        {
+            get
+            {
+                // Resolved on first access and cached; a null result is asked for again.
+                if (_type == null)
+                    _type = _resolver.AsType(_token);
+                return _type;
+            }
+        }
+
         public int Token
         {
             get { return _token; }
+        }
+
+        public override void Accept(IInstructionVisitor vistor)
+        {
+            vistor.VisitInlineTypeInstruction(this);
         }
     }
 
@@ -230,6 +333,23 @@ namespace Interpreter
         private IMetadataResolver _resolver;
         private int _token;
         private byte[] _signature;
+
+        public InlineSigInstruction(int offset, System.Reflection.Emit.OpCode opCode, int token, IMetadataResolver resolver) : base(offset, opCode)
+        {
+            _resolver = resolver;
+            _token = token;
+        }
+
+        public byte[] Signature
+        {
+            get
+            {
+                // Resolved on first access and cached; a null result is asked for again.
+                if (_signature == null)
+                    _signature = _resolver.AsSignature(_token);
+                return _signature;
+            }
+        }
 
         public int Token
         {
@@ -282,9 +402,31 @@ namespace Interpreter
         private int _token;
         private string _value;
 
+        public InlineStringInstruction(int offset, System.Reflection.Emit.OpCode opCode, int token, IMetadataResolver resolver) : base(offset, opCode)
+        {
+            _resolver = resolver;
+            _token = token;
+        }
+
+        public string String
+        {
+            get
+            {
+                // Resolved on first access and cached; a null result is asked for again.
+                if (_value == null)
+                    _value = _resolver.AsString(_token);
+                return _value;
+            }
+        }
+
         public int Token
         {
             get { return _token; }
+        }
+
+        public override void Accept(IInstructionVisitor vistor)
+        {
+            vistor.VisitInlineStringInstruction(this);
         }
     }
 
@@ -300,11 +442,31 @@ namespace Interpreter
         {
             _ordinal = ordinal;
         }
+
+        public int Ordinal
+        {
+            get { return _ordinal; }
+        }
+
+        public override void Accept(IInstructionVisitor vistor)
+        {
+            vistor.VisitInlineVarInstruction(this);
+        }
     }
 
     public class ShortInlineVarInstruction : Instruction
     {
         private byte _ordinal;
+
+        public ShortInlineVarInstruction(int offset, System.Reflection.Emit.OpCode opCode, byte ordinal) : base(offset, opCode)
+        {
+            _ordinal = ordinal;
+        }
+
+        public int Ordinal
+        {
+            get { return _ordinal; }
+        }
 
         public override void Accept(IInstructionVisitor vistor)
         {

@@ -29,6 +29,14 @@ namespace Interpreter {
     }
 
     /// <summary>
+    /// Values this instance.
+    /// </summary>
+    /// <returns>System.Object</returns>
+    public override object Value() {
+      return this.value;
+    }
+
+    /// <summary>
     /// To the s byte.
     /// </summary>
     /// <returns>System.SByte</returns>

@@ -26,13 +26,13 @@ public sealed class IndexedVariable : Variable
     public override Constant Clone()
     {
         // The copy shares the same _variable instance rather than cloning it.
-        var copy = new IndexedVariableCopy(_variable, _index);
+        var copy = new IndexedVariable(_variable, _index);
         return copy;
     }
 
     public override object? Value()
     {
-        // _index takes no part in this read.
-        return _variable.Value();
+        // The element at _index of the array that _variable holds.
+        return ((Array)_variable.Value()).GetValue(_index);
     }
 }

@@ -49,6 +49,30 @@ namespace Interpreter
             }
         }
 
+        public unsafe NativeRecord this[int index]
+        {
+            get
+            {
+                // Walks from Begin as the constructor does, up to the record at index.
+                var element = Begin;
+                for (int i = 0; i < index; i++)
+                {
+                    element = new NativeRecord(element, First + i, null).tz();
+                }
+
+                return new NativeRecord(element, First + index, null);
+            }
+        }
+
+        public IEnumerator<NativeRecord> GetEnumerator()
+        {
+            var list = this;
+            for (int i = 0; i < list.ItemCount; i++)
+            {
+                yield return list[i];
+            }
+        }
+
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
             var list = this;
@@ -115,6 +139,8 @@ namespace Interpreter
     /// </summary>
     unsafe class NativeObjectViewFactory : ViewFactoryBase<NativeObjectHeader, NativeObjectView>
     {
+        public NativeObjectViewFactory(byte* memory) : base(memory) { }
+
         protected override NativeObjectView Construct(void* ptr) => new NativeObjectView(_memory, (NativeObjectHeader*)ptr);
     }
 }

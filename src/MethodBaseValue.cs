@@ -21,6 +21,11 @@ public sealed class MethodBaseValue : TypedValue
         }
     }
 
+    public override object? Value()
+    {
+        return _method;
+    }
+
     /// <summary>
     /// Only the wrapper is new; the same MethodBase instance is shared.
     /// </summary>

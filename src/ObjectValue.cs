@@ -6,4 +6,9 @@ namespace Interpreter;
 public sealed class ObjectValue(object? value) : TypedValue
 {
     private object? _value = value;
+
+    public override object? Value()
+    {
+        return _value;
+    }
 }

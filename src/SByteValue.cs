@@ -4,6 +4,11 @@ public sealed class SByteValue(sbyte value) : Constant
 {
     private sbyte _value = value;
 
+    public override object? Value()
+    {
+        return _value;
+    }
+
     public override Constant Clone()
     {
         var copy = new SByteValue(_value);

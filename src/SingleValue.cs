@@ -12,6 +12,14 @@ namespace Interpreter {
     private float value;
 
     /// <summary>
+    /// Values this instance.
+    /// </summary>
+    /// <returns>System.Object</returns>
+    public override object Value() {
+      return this.value;
+    }
+
+    /// <summary>
     /// Sets the value.
     /// </summary>
     /// <param name="value">The value.</param>

@@ -29,6 +29,14 @@ namespace Interpreter {
     }
 
     /// <summary>
+    /// Values this instance.
+    /// </summary>
+    /// <returns>System.Object</returns>
+    public override object Value() {
+      return this.value;
+    }
+
+    /// <summary>
     /// Sets the value.
     /// </summary>
     /// <param name="value">The value.</param>

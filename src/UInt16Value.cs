@@ -20,6 +20,14 @@ namespace Interpreter {
     }
 
     /// <summary>
+    /// Values this instance.
+    /// </summary>
+    /// <returns>System.Object</returns>
+    public override object Value() {
+      return this.value;
+    }
+
+    /// <summary>
     /// To the u int16.
     /// </summary>
     /// <returns>System.UInt16</returns>

@@ -6,6 +6,11 @@ public sealed class UInt64Value : Constant
 {
     private ulong _value;
 
+    public UInt64Value(ulong value)
+    {
+        _value = value;
+    }
+
     public override TypeCode CalcTypeCode()
     {
         return TypeCode.UInt64;

@@ -1,0 +1,5 @@
+namespace Interpreter;
+
+public class NativeTypeInfo
+{
+}
