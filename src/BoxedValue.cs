@@ -19,13 +19,8 @@ public sealed partial class BoxedValue : TypedValue
 
     public override TypeCode CalcTypeCode()
     {
-        // Width follows the running process: 4-byte pointers give UInt32, anything else UInt64.
-        if (IntPtr.Size == 4)
-        {
-            return TypeCode.UInt32;
-        }
-
-        return TypeCode.UInt64;
+        // The type code of the boxed object, as read through _inner.
+        return _inner.CalcTypeCode();
     }
 
     public override object? Value()

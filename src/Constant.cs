@@ -120,6 +120,17 @@ public abstract class Constant
             value = Math.Truncate(Convert.ToDouble(value));
         }
 
+        // Convert.ChangeType refuses the native integers, so they are checked here.
+        if (type == typeof(IntPtr))
+        {
+            return checked((nint)Convert.ToInt64(value));
+        }
+
+        if (type == typeof(UIntPtr))
+        {
+            return checked((nuint)Convert.ToUInt64(value));
+        }
+
         return Convert.ChangeType(value, type);
     }
 }

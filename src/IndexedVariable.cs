@@ -32,7 +32,7 @@ public sealed class IndexedVariable : Variable
 
     public override object? Value()
     {
-        // The element at _index of the array that _variable holds.
-        return ((Array)_variable.Value()).GetValue(_index);
+        // The element at _index of the array or list that _variable holds.
+        return ((System.Collections.IList)_variable.Value())[_index];
     }
 }

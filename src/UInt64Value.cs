@@ -43,8 +43,13 @@ public sealed class UInt64Value : Constant
 
     public override object? Conv_ovf(Type type, bool un)
     {
-        // UIntPtr reports TypeCode.Object, so without this check it would fall to the
-        // ArgumentException.
+        // IntPtr and UIntPtr report TypeCode.Object, so without these checks they would fall
+        // to the ArgumentException.
+        if ((object)type == typeof(IntPtr))
+        {
+            return checked((nint)_value);
+        }
+
         if ((object)type == typeof(UIntPtr))
         {
             // Throws OverflowException above uint.MaxValue in a 32-bit process.

@@ -59,12 +59,17 @@ public class ValueTests
         Assert.Throws<OverflowException>(() => new UInt64Value(300).Conv_ovf(typeof(byte), false));
         Assert.Equal(uint.MaxValue, new Int32Value(-1).Conv_ovf(typeof(uint), true));
         Assert.Throws<OverflowException>(() => new Int32Value(-1).Conv_ovf(typeof(uint), false));
+        Assert.Equal((nint)300, new UInt64Value(300).Conv_ovf(typeof(IntPtr), false));
+        Assert.Throws<OverflowException>(() => new UInt64Value(ulong.MaxValue).Conv_ovf(typeof(IntPtr), false));
+        Assert.Equal((nint)(-1), new Int32Value(-1).Conv_ovf(typeof(IntPtr), false));
+        Assert.Throws<OverflowException>(() => new Int32Value(-1).Conv_ovf(typeof(UIntPtr), false));
     }
 
     [Fact]
     public void BoxedValueConvertsThroughItsTypedValue()
     {
         var boxed = new BoxedValue(300, typeof(int));
+        Assert.Equal(TypeCode.Int32, boxed.CalcTypeCode());
         Assert.Equal(300, boxed.ToInt32());
         Assert.Throws<OverflowException>(() => boxed.Conv_ovf(typeof(byte), false));
 
@@ -116,6 +121,7 @@ public class ValueTests
         var indexed = new IndexedVariable(new ArrayValue(new[] { 10, 20, 30 }), 2);
         Assert.Equal(30, indexed.Value());
         Assert.Equal(30, indexed.Clone().Value());
+        Assert.Equal(20, new IndexedVariable(new ObjectValue(new System.Collections.Generic.List<int> { 10, 20 }), 1).Value());
 
         Assert.Throws<InvalidOperationException>(() => new ThrowingVariable().Value());
     }
