@@ -1,10 +1,11 @@
 using System;
+using System.Reflection.Metadata;
 
 namespace Interpreter
 {
 	public class Instruction2
 	{
-		public CilOpcode Opcode;
+		public ILOpCode Opcode;
 		// value for the opcode: int, type
 		public Constant Operand;
 		public int Index;
@@ -14,7 +15,7 @@ namespace Interpreter
 		/// <summary>
 		/// A null value leaves Operand null; Index and Flags are stored as given.
 		/// </summary>
-		public Instruction2(CilOpcode opcode, Constant value, int index, ushort flags)
+		public Instruction2(ILOpCode opcode, Constant value, int index, ushort flags)
 		{
 			while (true)
 			{
