@@ -11,22 +11,7 @@ namespace Interpreter
 		{
 			get
 			{
-				while (true)
-				{
-					Stack<Constant> rd = Items;
-
-					while (true)
-					{
-						while (true)
-						{
-							int count = rd.Count;
-							while (true)
-							{
-								return count;
-							}
-						}
-					}
-				}
+				return Items.Count;
 			}
 		}
 

@@ -9,12 +9,7 @@ namespace Interpreter
 		{
 			handlerType = type;
 			handlerOffset = handler;
-
-			while (true)
-			{
-				filterOffset = filter;
-				break;
-			}
+			filterOffset = filter;
 		}
 		
 		private int handlerOffset;

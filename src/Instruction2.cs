@@ -17,31 +17,10 @@ namespace Interpreter
 		/// </summary>
 		public Instruction2(ILOpCode opcode, Constant value, int index, ushort flags)
 		{
-			while (true)
-			{
-				Index = index;
-				break;
-			}
-
-			while (true)
-			{
-				Flags = flags;
-				break;
-			}
-
-			while (true)
-			{
-				Opcode = opcode;
-
-				if (value != null)
-				{
-					Operand = value;
-					break;
-				}
-
-				Operand = null;
-				break;
-			}
+			Index = index;
+			Flags = flags;
+			Opcode = opcode;
+			Operand = value;
 		}
 
 	}

@@ -11,11 +11,7 @@ namespace Interpreter
 		/// </summary>
 		public InterpreterException(Exception e)
 		{
-			while (true)
-			{
-				wrapped = e;
-				break;
-			}
+			wrapped = e;
 		}
 	}
 }

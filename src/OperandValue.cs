@@ -9,10 +9,7 @@ namespace Interpreter
 	{
 		public override TypeCode CalcTypeCode()
 		{
-			while (true)
-			{
-				return TypeCode.Empty;
-			}
+			return TypeCode.Empty;
 		}
 	}
 
@@ -27,63 +24,40 @@ namespace Interpreter
 
 		public override TypeCode CalcTypeCode()
 		{
-			while (true)
-			{
-				return TypeCode.Int32;
-			}
+			return TypeCode.Int32;
 		}
 
 		public override object Value()
 		{
-			while (true)
-			{
-				object r = value;
-				return r;
-			}
+			return value;
 		}
 
 		public override int ToInt32()
 		{
-			while (true)
-			{
-				int result = value;
-				return result;
-			}
+			return value;
 		}
 
 		public override uint ToUInt32()
 		{
-			while (true)
-			{
-				// In an unchecked context the bits are reinterpreted: -1 gives 4294967295.
-				return (uint) value;
-			}
+			// In an unchecked context the bits are reinterpreted: -1 gives 4294967295.
+			return (uint) value;
 		}
 
 		public override float ToSingle()
 		{
-			{
-				// Values beyond 2^24 may round: 16777217 becomes 16777216f.
-				float result = value;
-				return result;
-			}
+			// Values beyond 2^24 may round: 16777217 becomes 16777216f.
+			return value;
 		}
 
 		public override UIntPtr ToUIntPtr()
 		{
-			{
-				// Negative values wrap as in ToUInt32 before widening.
-				UIntPtr result = new UIntPtr((uint) value);
-				return result;
-			}
+			// Negative values wrap as in ToUInt32 before widening.
+			return new UIntPtr((uint) value);
 		}
 
 		public override Constant ToUnsigned()
 		{
-			{
-				UInt32Value r = new UInt32Value((uint) value);
-				return r;
-			}
+			return new UInt32Value((uint) value);
 		}
 	}
 }
