@@ -41,10 +41,9 @@ namespace Interpreter {
     /// </summary>
     /// <param name="value">The value.</param>
     public override void SetValue(object value) {
-      object p = value;
       // Numbers give true when nonzero and null gives false. Strings must read "True" or "False",
       // ignoring case, or FormatException is thrown.
-      this.value = Convert.ToBoolean(p);
+      this.value = Convert.ToBoolean(value);
       return;
     }
 
@@ -53,10 +52,8 @@ namespace Interpreter {
     /// </summary>
     /// <returns>Constant</returns>
     public override Constant Clone() {
-      bool o = this.value;
       // The copy is a separate instance, so SetValue on either one leaves the other unchanged.
-      BooleanValue m = new BooleanValue(o);
-      return m;
+      return new BooleanValue(this.value);
     }
 
     /// <summary>
@@ -64,9 +61,8 @@ namespace Interpreter {
     /// </summary>
     /// <returns>System.Int32</returns>
     public override int ToInt32() {
-      bool m = this.value;
       // true maps to 1 and false maps to 0.
-      if (m)
+      if (this.value)
         return 1;
       else
         return 0;

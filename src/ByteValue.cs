@@ -43,9 +43,7 @@ namespace Interpreter {
     /// <returns>TypedValue</returns>
     public override TypedValue ToStack() {
       // The byte is pushed as an Int32Value, and the zero-extended result is always 0..255.
-      int m = this.ToInt32();
-      Int32Value d = new Int32Value(m);
-      return d;
+      return new Int32Value(this.ToInt32());
     }
 
     /// <summary>
@@ -61,9 +59,8 @@ namespace Interpreter {
     /// </summary>
     /// <returns>System.UInt16</returns>
     public override ushort ToUInt16() {
-      byte m = this.value;
       // This is an implicit widening that never loses a value.
-      return m;
+      return this.value;
     }
 
     /// <summary>
@@ -71,9 +68,8 @@ namespace Interpreter {
     /// </summary>
     /// <returns>System.Int32</returns>
     public override int ToInt32() {
-      byte m = this.value;
       // Zero-extension keeps the result in 0..255, so it is never negative.
-      return m;
+      return this.value;
     }
 
     /// <summary>

@@ -42,8 +42,7 @@ namespace Interpreter {
     /// </summary>
     /// <returns>Constant</returns>
     public override Constant Clone() {
-      CharValue m = new CharValue(this.value);
-      return m;
+      return new CharValue(this.value);
     }
 
     /// <summary>
@@ -51,11 +50,9 @@ namespace Interpreter {
     /// </summary>
     /// <param name="value">The value.</param>
     public override void SetValue(object value) {
-      object p = value;
       // Numbers outside 0..65535 throw OverflowException. Double and bool inputs throw
       // InvalidCastException, and strings must be exactly one character long.
-      char p0 = Convert.ToChar(p);
-      this.value = p0;
+      this.value = Convert.ToChar(value);
       return;
     }
 
@@ -64,8 +61,7 @@ namespace Interpreter {
     /// </summary>
     /// <returns>System.SByte</returns>
     public override sbyte ToSByte() {
-      Char m = this.value;
-      return (sbyte)m;
+      return (sbyte)this.value;
     }
 
     /// <summary>
@@ -73,8 +69,7 @@ namespace Interpreter {
     /// </summary>
     /// <returns>System.Byte</returns>
     public override byte ToByte() {
-      char p = this.value;
-      return (byte)p;
+      return (byte)this.value;
     }
 
     /// <summary>
@@ -82,8 +77,7 @@ namespace Interpreter {
     /// </summary>
     /// <returns>System.Int16</returns>
     public override short ToInt16() {
-      char m = this.value;
-      return (short)m;
+      return (short)this.value;
     }
 
     /// <summary>

@@ -51,8 +51,7 @@ namespace Interpreter {
     /// </summary>
     /// <returns>System.Int16</returns>
     public override short ToInt16() {
-      double m = this.value;
-      return (short)m;
+      return (short)this.value;
     }
 
     /// <summary>
@@ -68,8 +67,7 @@ namespace Interpreter {
     /// </summary>
     /// <returns>System.UInt16</returns>
     public override ushort ToUInt16() {
-      double m = this.value;
-      return (ushort)m;
+      return (ushort)this.value;
     }
 
     /// <summary>
@@ -78,8 +76,7 @@ namespace Interpreter {
     /// <returns>System.UInt32</returns>
     public override uint ToUInt32() {
       // Negative or NaN values give an unspecified result when unchecked.
-      double m = this.value;
-      return (uint)m;
+      return (uint)this.value;
     }
 
     /// <summary>
@@ -87,10 +84,9 @@ namespace Interpreter {
     /// </summary>
     /// <returns>System.Single</returns>
     public override float ToSingle() {
-      double m = this.value;
       // The cast rounds to the nearest float, so 16777217.0 becomes 16777216f. Magnitudes beyond
       // the float range become infinity.
-      return (float)m;
+      return (float)this.value;
     }
 
     /// <summary>
@@ -110,8 +106,7 @@ namespace Interpreter {
       // OverflowException there for values above uint.MaxValue.
       if (UIntPtr.Size == 4)
         return new UIntPtr((uint)this.value);
-      ulong p = (ulong)this.value;
-      return new UIntPtr(p);
+      return new UIntPtr((ulong)this.value);
     }
   }
 }

@@ -33,10 +33,9 @@ namespace Interpreter {
     /// </summary>
     /// <param name="value">The value.</param>
     public override void SetValue(object value) {
-      object p = value;
       // Convert.ToInt16 throws OverflowException outside -32768..32767. It rounds fractions half
       // to even, so 2.5 gives 2, and null gives 0.
-      this.value = Convert.ToInt16(p);
+      this.value = Convert.ToInt16(value);
       return;
     }
 
@@ -45,9 +44,8 @@ namespace Interpreter {
     /// </summary>
     /// <returns>System.UInt16</returns>
     public override ushort ToUInt16() {
-      short m = this.value;
       // The bits are reinterpreted, so -1 gives 65535.
-      return (ushort)m;
+      return (ushort)this.value;
     }
 
     /// <summary>
@@ -55,9 +53,8 @@ namespace Interpreter {
     /// </summary>
     /// <returns>System.UInt32</returns>
     public override uint ToUInt32() {
-      short m = this.value;
       // The value is sign-extended, so -1 gives 4294967295.
-      return (uint)m;
+      return (uint)this.value;
     }
   }
 }

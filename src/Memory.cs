@@ -30,10 +30,9 @@ namespace Interpreter
             // previous one points. After Count steps End holds the position where the walk
             // stopped, and a Count of 0 leaves End equal to Begin.
             var element = Begin;
-            var list = this;
-            for (ulong i = 0; i < (ulong)list.Count; i++)
+            for (ulong i = 0; i < (ulong)Count; i++)
             {
-                var item = new NativeRecord(element, list.First + nameIndex, null);
+                var item = new NativeRecord(element, First + nameIndex, null);
                 element = item.tz();
             }
 
@@ -44,8 +43,7 @@ namespace Interpreter
         {
             get
             {
-                var list = this;
-                return list.ItemCount;
+                return ItemCount;
             }
         }
 
@@ -66,19 +64,17 @@ namespace Interpreter
 
         public IEnumerator<NativeRecord> GetEnumerator()
         {
-            var list = this;
-            for (int i = 0; i < list.ItemCount; i++)
+            for (int i = 0; i < ItemCount; i++)
             {
-                yield return list[i];
+                yield return this[i];
             }
         }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            var list = this;
-            for (int i = 0; i < list.ItemCount; i++)
+            for (int i = 0; i < ItemCount; i++)
             {
-                yield return list[i];
+                yield return this[i];
             }
         }
     }

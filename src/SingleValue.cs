@@ -91,8 +91,7 @@ namespace Interpreter {
       // OverflowException there for values outside the int range.
       if (IntPtr.Size == 4)
         return new IntPtr((int)this.value);
-      long p = (long)this.value;
-      return new IntPtr(p);
+      return new IntPtr((long)this.value);
     }
   }
 }

@@ -47,9 +47,8 @@ namespace Interpreter {
       if (value == null)
         p = null;
       else {
-        object m = value;
         // Numbers are formatted with the current culture, so 1.5 can become "1,5".
-        p = Convert.ToString(m);
+        p = Convert.ToString(value);
       }
       this.value = p;
       return;

@@ -42,8 +42,7 @@ namespace Interpreter {
     public override TypedValue ToStack() {
       // The 16-bit constant is widened into an Int32Value when placed on the evaluation stack. No
       // ushort stack entry is created.
-      Int32Value d = new Int32Value(this.ToInt32());
-      return d;
+      return new Int32Value(this.ToInt32());
     }
   }
 }

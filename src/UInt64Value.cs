@@ -45,12 +45,12 @@ public sealed class UInt64Value : Constant
     {
         // IntPtr and UIntPtr report TypeCode.Object, so without these checks they would fall
         // to the ArgumentException.
-        if ((object)type == typeof(IntPtr))
+        if (type == typeof(IntPtr))
         {
             return checked((nint)_value);
         }
 
-        if ((object)type == typeof(UIntPtr))
+        if (type == typeof(UIntPtr))
         {
             // Throws OverflowException above uint.MaxValue in a 32-bit process.
             return new UIntPtr(_value);
