@@ -2,7 +2,7 @@ using System;
 
 namespace Interpreter {
   /// <summary>
-  /// Represents a BooleanStack
+  /// Represents a Boolean value
   /// </summary>
   /// <seealso cref="Constant" />
   public sealed class BooleanValue : Constant {

@@ -2,7 +2,7 @@ using System;
 
 namespace Interpreter {
   /// <summary>
-  /// Represents a ByteStack
+  /// Represents a Byte value
   /// </summary>
   /// <seealso cref="Constant" />
   public sealed class ByteValue : Constant {

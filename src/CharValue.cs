@@ -2,7 +2,7 @@ using System;
 
 namespace Interpreter {
   /// <summary>
-  /// Represents a CharStack
+  /// Represents a Char value
   /// </summary>
   /// <seealso cref="Constant" />
   public sealed class CharValue : Constant {

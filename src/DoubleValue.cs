@@ -2,7 +2,7 @@ using System;
 
 namespace Interpreter {
   /// <summary>
-  /// Represents a DoubleStack
+  /// Represents a Double value
   /// </summary>
   /// <seealso cref="TypedValue" />
   public sealed class DoubleValue : TypedValue {

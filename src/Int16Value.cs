@@ -2,7 +2,7 @@ using System;
 
 namespace Interpreter {
   /// <summary>
-  /// Represents a Int16Stack
+  /// Represents an Int16 value
   /// </summary>
   /// <seealso cref="Constant" />
   public sealed class Int16Value : Constant {

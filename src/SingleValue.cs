@@ -2,7 +2,7 @@ using System;
 
 namespace Interpreter {
   /// <summary>
-  /// Represents a SingleStack
+  /// Represents a Single value
   /// </summary>
   /// <seealso cref="TypedValue" />
   public sealed class SingleValue : TypedValue {

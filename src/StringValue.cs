@@ -2,7 +2,7 @@ using System;
 
 namespace Interpreter {
   /// <summary>
-  /// Repsents a StringStack
+  /// Represents a String value
   /// </summary>
   /// <seealso cref="TypedValue" />
   public sealed class StringValue : TypedValue {

@@ -1,6 +1,6 @@
 namespace Interpreter {
   /// <summary>
-  /// Represents a UInt16Stack
+  /// Represents a UInt16 value
   /// </summary>
   /// <seealso cref="Constant" />
   public sealed class UInt16Value : Constant {
