@@ -13,8 +13,7 @@ namespace Interpreter
 		public LabelMap()
 		{
 			labelCount = 0;
-			Dictionary<int, Constant> labels = new Dictionary<int, Constant>();
-			Labels = labels;
+			Labels = new Dictionary<int, Constant>();
 		}
 	}
 }
